@@ -29,6 +29,8 @@ public class BotBasic : MonoBehaviour
         huPlayerName.text = playerName;
 
         gm = GameObject.Find("GameManager").GetComponent<GameManager>();
+        // The race starts once both the player and this bot are ready.
+        gm.isBotReady = true;
     }
 
     // Update is called once per frame

@@ -148,7 +148,7 @@ public class CycleControl : MonoBehaviour
 		groundCheckerFront = transform.FindChild("Body/GroundCheckerFront");
 		groundCheckerBack = transform.FindChild("Body/GroundCheckerBack");
 
-		movementPartical = GameObject.Find("Body/DustTrail");
+		movementPartical = transform.FindChild("Body/DustTrail").gameObject;
 
 		wheelFront = transform.FindChild("Wheels/Front").gameObject;
 		wheelBack = transform.FindChild("Wheels/Back").gameObject;
@@ -414,8 +414,8 @@ public class CycleControl : MonoBehaviour
 		}
 		//b_nitro_end
 
-		//set boost
-		if(boostStatus && isHumanRider && isMoving)
+		//set boost, unless nitro was set above
+		else if(boostStatus && isHumanRider && isMoving)
 		{
 			jointMotorFront.maxMotorTorque = 165;
 			jointMotorBack.maxMotorTorque = 165;
