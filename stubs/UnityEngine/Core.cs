@@ -17,7 +17,7 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad;
 	}
 
-	public enum KeyCode { None, Escape, N, P, R }
+	public enum KeyCode { Escape, N, P, R }
 
 	// The host presses and releases keys between frames; Down and Up hold for the next frame.
 	public static class Input
@@ -75,7 +75,7 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer, OSXPlayer }
+	public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, OSXPlayer }
 
 	public static class Application
 	{

@@ -29,7 +29,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
-			((target as GameObject) ?? ((Component)target).gameObject).kept = true;
+			Owner(target).kept = true;
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object
@@ -42,14 +42,14 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			Transform t = ((original as GameObject) ?? ((Component)original).gameObject).transform;
+			Transform t = Owner(original).transform;
 			return Instantiate(original, t.position, t.rotation);
 		}
 
 		// Copies the object's whole hierarchy; references inside it are pointed at the copies.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = (original as GameObject) ?? ((Component)original).gameObject;
+			GameObject source = Owner(original);
 			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
 			GameObject copy = Copy(source, null, copies);
 			copy.name = source.name + "(Clone)";
@@ -61,6 +61,12 @@ namespace UnityEngine
 						if (f.GetValue(o) is Object value && copies.TryGetValue(value, out Object mapped)) f.SetValue(o, mapped);
 			Engine.Awaken();
 			return copies[original];
+		}
+
+		// The object itself, or the one a component is on.
+		static GameObject Owner(Object o)
+		{
+			return (o as GameObject) ?? ((Component)o).gameObject;
 		}
 
 		static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> copies)
