@@ -47,7 +47,7 @@ public static class Program
 			case "call": Call(Find(a[1], a[2]), a[3], a.Skip(4).ToArray()); break;
 			case "set": Set(Find(a[1], a[2]), a[3], a[4]); break;
 			case "show": Show(Find(a[1])); break;
-			case "collide": Collide(Find(a[1]), Find(a[2]), float.Parse(a[3], CultureInfo.InvariantCulture)); break;
+			case "collide": Collide(Find(a[1]), Find(a[2]), Number(a[3])); break;
 			case "move": Find(a[1]).transform.position = new Vector3(Number(a[2]), Number(a[3]), Find(a[1]).transform.position.z); break;
 			default: Console.WriteLine("Unknown command: " + a[0]); break;
 		}
