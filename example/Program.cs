@@ -48,7 +48,7 @@ public static class Program
 			case "set": Set(Find(a[1], a[2]), a[3], a[4]); break;
 			case "show": Show(Find(a[1])); break;
 			case "collide": Collide(Find(a[1]), Find(a[2]), Number(a[3])); break;
-			case "move": Find(a[1]).transform.position = new Vector3(Number(a[2]), Number(a[3]), Find(a[1]).transform.position.z); break;
+			case "move": Move(Find(a[1]).transform, Number(a[2]), Number(a[3])); break;
 			default: Console.WriteLine("Unknown command: " + a[0]); break;
 		}
 	}
@@ -104,8 +104,14 @@ public static class Program
 	static void Set(Component c, string member, string value)
 	{
 		FieldInfo f = c.GetType().GetField(member);
+		PropertyInfo p = c.GetType().GetProperty(member);
 		if (f != null) f.SetValue(c, Parse(value, f.FieldType));
-		else c.GetType().GetProperty(member).SetValue(c, Parse(value, c.GetType().GetProperty(member).PropertyType));
+		else p.SetValue(c, Parse(value, p.PropertyType));
+	}
+
+	static void Move(Transform t, float x, float y)
+	{
+		t.position = new Vector3(x, y, t.position.z);
 	}
 
 	static object Parse(string s, Type type)
