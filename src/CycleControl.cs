@@ -436,6 +436,7 @@ public class CycleControl : MonoBehaviour
 		jointMotorBack.motorSpeed = - dir * ((maxSpeed) * (currentGear + 1)) * torque * Time.deltaTime;
 
 		//update new values for wheel joints
+		wheelJointFront.motor = jointMotorFront;
 		wheelJointBack.motor = jointMotorBack;
 
         //calculate circle speed reltaive to the cycle speed

@@ -55,7 +55,7 @@ public class DayNightMaker : MonoBehaviour
     {
         //make sure, update background for every minute of reaching boundary issue
         //this is not for endless background view
-        transform.position = new Vector3(camera.transform.position.x, 0, zIndex) + new Vector3(offset.x, 0, zIndex);
+        transform.position = new Vector3(camera.transform.position.x, 0, zIndex) + new Vector3(offset.x, 0, 0);
 
         // The value swings between 0 and twice the magnitude, so 0.7 gives 0 to 1.4. A frequency
         // of 0.05 gives a full cycle of about 126 s.

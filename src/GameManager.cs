@@ -95,6 +95,7 @@ public class GameManager : MonoBehaviour
 
 		if(Input.GetKey(KeyCode.R))
 		{
+			Time.timeScale = 1;
 			PlayerPrefs.SetString("sceneToLoad", "MainMenu");
 			SceneManager.LoadScene("LoadingScreen");
 		}

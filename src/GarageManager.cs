@@ -180,10 +180,12 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
         {
             panelLockedItem.SetActive(true);
             upgreatAll.SetActive(false);
+            neonStsAvailable.SetActive(false);
+            neonStsUnavailable.SetActive(true);
 
-            // A locked bike shows the cost with factor 1: 850 * 0.2 / 100 * 1000 = 1700 for every
-            // part.
-            float costPercentage = costFactor * 1;
+            // A locked bike shows the cost with factor 2, as on page change: 850 * 0.4 / 100 * 1000
+            // = 3400 for every part.
+            float costPercentage = costFactor * 2;
             float cost = ((float)costBase * costPercentage / 100) * 1000;
             int roundedValue = Mathf.RoundToInt(cost);
 
@@ -582,9 +584,9 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
 
             int currentLvl = DataManager.control.cycles[cycleid][partNum];
 
-            // The charge uses the current level, not level + 1. For example, level 3 is charged
-            // 850 * 0.6 / 100 * 1000 = 5100.
-            float costPercentage = costFactor * currentLvl;
+            // The charge is the shown cost of the next level. For example, level 3 is charged
+            // 850 * 0.8 / 100 * 1000 = 6800.
+            float costPercentage = costFactor * (currentLvl + 1);
             float cost = ((float)costBase * costPercentage / 100) * 1000;
             int roundedValue = Mathf.RoundToInt(cost);
 

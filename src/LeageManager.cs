@@ -50,7 +50,7 @@ public class LeageManager : MonoBehaviour
         amount = amount + amt;
         leageProgressBar.fillAmount = amount;
         Debug.Log(amount);
-        if (amount >= 1.0f)
+        if (amount >= 1.0f && league < 6)
         {
             league++;
             Social.ReportScore(league, "LEADERBOARD_ID_PLACEHOLDER", (bool success) => 

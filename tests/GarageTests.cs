@@ -52,19 +52,22 @@ public class GarageTests : GameTest
 	[Fact]
 	public void CostsFollowTheLevelRule()
 	{
-		// Opening on a locked bike shows factor 1; paging to one shows factor 2.
+		// A locked bike shows factor 2, on opening as on paging.
 		UnityEngine.SceneManagement.SceneManager.LoadScene("Garage");
 		Frames(1);
 		Get<ScrollSnapRect>("Panel_Content")._currentPage = 1;
 		Frames(1);
-		Assert.Equal("1700", Text(P + "Text_Cost_Brake"));
+		Assert.Equal("3400", Text(P + "Text_Cost_Brake"));
 
-		// An owned part shows the cost of the next level, but is charged by its current one.
+		// An owned part shows the cost of the next level and is charged that.
 		Data.cycles["C1"][2] = 3;
 		GarageManager garage = Get<GarageManager>("GarageManager");
 		Previous(garage);
 		Assert.Equal("6800", Text(P + "Text_Cost_Brake"));
-		Data.coin = 5100;
+		Data.coin = 6799;
+		garage.UpgreatBreak(0);
+		Assert.Equal(3, Data.cycles["C1"][2]);
+		Data.coin = 6800;
 		garage.UpgreatBreak(0);
 		Assert.Equal(new[] { 0, 4 }, new[] { Data.coin, Data.cycles["C1"][2] });
 	}
@@ -76,7 +79,7 @@ public class GarageTests : GameTest
 		garage.UpgreatWeels(0);
 		Assert.Equal(1, Data.cycles["C1"][0]);
 
-		Data.coin = 2000;
+		Data.coin = 3700;
 		garage.UpgreatChainAndGear(0);
 		Assert.Equal(new[] { 2, 300 }, new[] { Data.cycles["C1"][1], Data.coin });
 		Assert.Equal(new[] { "2/20", "5100" }, new[] { Text(P + "Text_Level_Chain"), Text(P + "Text_Cost_Chain") });
@@ -84,11 +87,11 @@ public class GarageTests : GameTest
 		Data.cycles["C1"][3] = 19;
 		Data.coin = 40000;
 		garage.UpgreatSuspension(0);
-		Assert.Equal(new[] { 20, 7700 }, new[] { Data.cycles["C1"][3], Data.coin });
+		Assert.Equal(new[] { 20, 6000 }, new[] { Data.cycles["C1"][3], Data.coin });
 		Assert.Equal(new[] { "MAX", "Completed" }, new[] { Text(P + "Text_Level_Suspension"), Text(P + "Text_Cost_Suspension") });
 
 		garage.UpgreatSuspension(0);
-		Assert.Equal(new[] { 20, 7700 }, new[] { Data.cycles["C1"][3], Data.coin });
+		Assert.Equal(new[] { 20, 6000 }, new[] { Data.cycles["C1"][3], Data.coin });
 	}
 
 	[Fact]

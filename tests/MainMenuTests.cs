@@ -25,6 +25,8 @@ public class MainMenuTests : GameTest
 		league.SetProgress(0.2f);
 		Assert.Equal(6, Data.playerLegue);
 		Assert.DoesNotContain(7, Data.playerDressCollection[0]);
+		league.SetProgress(0.2f);
+		Assert.Equal(6, Data.playerLegue);
 
 		Engine.Start("MainMenu");
 		Frames(310);

@@ -61,9 +61,11 @@ public class RaceMenuTests : GameTest
 		Assert.Equal("GameResult", Scene);
 
 		Race();
+		Tap(KeyCode.Escape);
 		Tap(KeyCode.R);
 		Frames(1);
 		Assert.Equal("MainMenu", Scene);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]

@@ -54,6 +54,7 @@ public class RaceTests : GameTest
 		Assert.Equal(0f, body.drag);
 		Assert.Equal(-cc.maxSpeed * 2 * cc.torque * 0.02f, back.jointSpeed, 3);
 		Assert.Equal(cc.torque, back.motor.maxMotorTorque);
+		Assert.Equal(back.motor, cc.wheelJointFront.motor);
 		Assert.Equal(1100f, Get<CirlcleRot>(Wheels + "Back").Speed);
 
 		input.BoostClick(1);
@@ -70,7 +71,8 @@ public class RaceTests : GameTest
 		input.AselUp();
 		input.BreakClick();
 		Frames(4);
-		Assert.Equal(cc.breakForce / 2f, back.motor.maxMotorTorque);
+		Assert.Equal(new[] { cc.breakForce / 2f, cc.breakForce / 4f }, new[] { back.motor.maxMotorTorque, cc.wheelJointFront.motor.maxMotorTorque });
+		Assert.True(cc.wheelJointFront.jointSpeed > 0);
 		Assert.True(back.jointSpeed > 0);
 		Assert.Equal(2f, body.drag);
 		Assert.Equal(0f, Get<CirlcleRot>(Wheels + "Back").Speed);
