@@ -84,10 +84,9 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
 
         // The starting page picks which bike is shown. It has to be a valid index into all three
         // parallel lists.
-        int a = ssrScript._currentPage;
-        string selCycle = allCycles[a];
-        string c = cycleNames[a];
-        neonCycleName.text = c;
+        int page = ssrScript._currentPage;
+        string selCycle = allCycles[page];
+        neonCycleName.text = cycleNames[page];
 
         neonStsAvailable.SetActive(true);
         neonStsUnavailable.SetActive(false);
@@ -99,11 +98,9 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
             upgreatAll.SetActive(true);
             panelLockedItem.SetActive(false);
 
-            string cycleid = selCycle;
-
             // Index 0 to 3 of the level array are wheels, chain, brake and suspension. These match
             // bicyclePartsText and bicyclePartsCostText.
-            int currentLvl = DataManager.control.cycles[cycleid][0];
+            int currentLvl = DataManager.control.cycles[selCycle][0];
             // Level 20 is the cap. Below it, the shown cost is for reaching the next level, hence
             // currentLvl + 1.
             if (currentLvl < 20)
@@ -112,7 +109,7 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
 
                 // For example, level 3 gives 0.2 * 4 = 0.8, then 850 * 0.8 / 100 * 1000 = 6800.
                 float costPercentage = costFactor * (currentLvl + 1);
-                float cost = ((float)costBase * costPercentage / 100) * 1000;
+                float cost = (costBase * costPercentage / 100) * 1000;
                 int roundedValue = Mathf.RoundToInt(cost);
 
                 bicyclePartsCostText[0].text = "" + roundedValue;
@@ -125,13 +122,13 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
                 bicyclePartsText[0].text = "MAX";
             }
 
-            int currentLvl_chain = DataManager.control.cycles[cycleid][1];
+            int currentLvl_chain = DataManager.control.cycles[selCycle][1];
             if (currentLvl_chain < 20)
             {
                 bicyclePartsText[1].text = currentLvl_chain + "/20";
 
                 float costPercentage = costFactor * (currentLvl_chain + 1);
-                float cost = ((float)costBase * costPercentage / 100) * 1000;
+                float cost = (costBase * costPercentage / 100) * 1000;
                 int roundedValue = Mathf.RoundToInt(cost);
 
                 bicyclePartsCostText[1].text = "" + roundedValue;
@@ -142,13 +139,13 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
                 bicyclePartsText[1].text = "MAX";
             }
 
-            int currentLvl_break = DataManager.control.cycles[cycleid][2];
+            int currentLvl_break = DataManager.control.cycles[selCycle][2];
             if (currentLvl_break < 20)
             {
                 bicyclePartsText[2].text = currentLvl_break + "/20";
 
                 float costPercentage = costFactor * (currentLvl_break + 1);
-                float cost = ((float)costBase * costPercentage / 100) * 1000;
+                float cost = (costBase * costPercentage / 100) * 1000;
                 int roundedValue = Mathf.RoundToInt(cost);
 
                 bicyclePartsCostText[2].text = "" + roundedValue;
@@ -159,13 +156,13 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
                 bicyclePartsText[2].text = "MAX";
             }
 
-            int currentLvl_suspension = DataManager.control.cycles[cycleid][3];
+            int currentLvl_suspension = DataManager.control.cycles[selCycle][3];
             if (currentLvl_suspension < 20)
             {
                 bicyclePartsText[3].text = currentLvl_suspension + "/20";
 
                 float costPercentage = costFactor * (currentLvl_suspension + 1);
-                float cost = ((float)costBase * costPercentage / 100) * 1000;
+                float cost = (costBase * costPercentage / 100) * 1000;
                 int roundedValue = Mathf.RoundToInt(cost);
 
                 bicyclePartsCostText[3].text = "" + roundedValue;
@@ -186,7 +183,7 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
             // A locked bike shows the cost with factor 2, as on page change: 850 * 0.4 / 100 * 1000
             // = 3400 for every part.
             float costPercentage = costFactor * 2;
-            float cost = ((float)costBase * costPercentage / 100) * 1000;
+            float cost = (costBase * costPercentage / 100) * 1000;
             int roundedValue = Mathf.RoundToInt(cost);
 
             bicyclePartsText[0].text = "1/20";
@@ -219,14 +216,14 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
         // raceType is "SP" or "MP". Any other value does nothing apart from the sound.
         if (raceType == "SP")
         {
-            int a = ssrScript._currentPage;
-            string c = allCycles[a];
+            int page = ssrScript._currentPage;
+            string selCycle = allCycles[page];
 
-            if (DataManager.control.cycleIds.Contains(c))
+            if (DataManager.control.cycleIds.Contains(selCycle))
             {
                 // The chosen bike is handed to the race scene through PlayerPrefs. The loading
                 // screen reads "sceneToLoad" to know where to go next.
-                PlayerPrefs.SetString("playerChoosedCycle", c);
+                PlayerPrefs.SetString("playerChoosedCycle", selCycle);
                 // The single-player scene name is "GS_SP_" plus the race name.
                 PlayerPrefs.SetString("sceneToLoad", "GS_SP_" + sceneName);
                 SceneManager.LoadScene("LoadingScreen");
@@ -238,12 +235,12 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
         }
         else if (raceType == "MP")
         {
-            int a = ssrScript._currentPage;
-            string c = allCycles[a];
+            int page = ssrScript._currentPage;
+            string selCycle = allCycles[page];
 
-            if (DataManager.control.cycleIds.Contains(c))
+            if (DataManager.control.cycleIds.Contains(selCycle))
             {
-                PlayerPrefs.SetString("playerChoosedCycle", c);
+                PlayerPrefs.SetString("playerChoosedCycle", selCycle);
                 matchmakingPanel.SetActive(true);
                 // The listener is set before sign-in starts, so the controller has someone to call
                 // back when a match or bot game is ready.
@@ -286,21 +283,20 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
     {
         // Computes the page one after the current one and clamps it to the last index. This relies
         // on _currentPage still holding the page before the move.
-        int a = ssrScript._currentPage + 1;
-        if(a >= allCycles.Count - 1)
+        int page = ssrScript._currentPage + 1;
+        if(page >= allCycles.Count - 1)
         {
-            a = allCycles.Count - 1;
+            page = allCycles.Count - 1;
         }
 
-        string selCycle = allCycles[a];
-        string c = cycleNames[a];
-        neonCycleName.text = c;
+        string selCycle = allCycles[page];
+        neonCycleName.text = cycleNames[page];
 
         // The first character picks the currency and the rest is the amount. An empty price string
         // makes Remove(1) throw.
-        string buyType = cyclePrices[a].Remove(1);
-        int aa = int.Parse(cyclePrices[a].Substring(1));
-        sellPriceTag.text = "" + aa;
+        string buyType = cyclePrices[page].Remove(1);
+        int buyPrice = int.Parse(cyclePrices[page].Substring(1));
+        sellPriceTag.text = "" + buyPrice;
 
         // Any prefix other than "c" is shown with the gem icon.
         if (buyType == "c")
@@ -321,15 +317,13 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
             neonStsAvailable.SetActive(true);
             neonStsUnavailable.SetActive(false);
 
-            string cycleid = selCycle;
-
-            int currentLvl = DataManager.control.cycles[cycleid][0];
+            int currentLvl = DataManager.control.cycles[selCycle][0];
             if (currentLvl < 20)
             {
                 bicyclePartsText[0].text = currentLvl + "/20";
 
                 float costPercentage = costFactor * (currentLvl + 1);
-                float cost = ((float)costBase * costPercentage / 100) * 1000;
+                float cost = (costBase * costPercentage / 100) * 1000;
                 int roundedValue = Mathf.RoundToInt(cost);
 
                 bicyclePartsCostText[0].text = "" + roundedValue;
@@ -340,13 +334,13 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
                 bicyclePartsText[0].text = "MAX";
             }
 
-            int currentLvl_chain = DataManager.control.cycles[cycleid][1];
+            int currentLvl_chain = DataManager.control.cycles[selCycle][1];
             if (currentLvl_chain < 20)
             {
                 bicyclePartsText[1].text = currentLvl_chain + "/20";
 
                 float costPercentage = costFactor * (currentLvl_chain + 1);
-                float cost = ((float)costBase * costPercentage / 100) * 1000;
+                float cost = (costBase * costPercentage / 100) * 1000;
                 int roundedValue = Mathf.RoundToInt(cost);
 
                 bicyclePartsCostText[1].text = "" + roundedValue;
@@ -357,13 +351,13 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
                 bicyclePartsText[1].text = "MAX";
             }
 
-            int currentLvl_break = DataManager.control.cycles[cycleid][2];
+            int currentLvl_break = DataManager.control.cycles[selCycle][2];
             if (currentLvl_break < 20)
             {
                 bicyclePartsText[2].text = currentLvl_break + "/20";
 
                 float costPercentage = costFactor * (currentLvl_break + 1);
-                float cost = ((float)costBase * costPercentage / 100) * 1000;
+                float cost = (costBase * costPercentage / 100) * 1000;
                 int roundedValue = Mathf.RoundToInt(cost);
 
                 bicyclePartsCostText[2].text = "" + roundedValue;
@@ -374,13 +368,13 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
                 bicyclePartsText[2].text = "MAX";
             }
 
-            int currentLvl_suspension = DataManager.control.cycles[cycleid][3];
+            int currentLvl_suspension = DataManager.control.cycles[selCycle][3];
             if (currentLvl_suspension < 20)
             {
                 bicyclePartsText[3].text = currentLvl_suspension + "/20";
 
                 float costPercentage = costFactor * (currentLvl_suspension + 1);
-                float cost = ((float)costBase * costPercentage / 100) * 1000;
+                float cost = (costBase * costPercentage / 100) * 1000;
                 int roundedValue = Mathf.RoundToInt(cost);
 
                 bicyclePartsCostText[3].text = "" + roundedValue;
@@ -400,7 +394,7 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
 
             // Locked bikes on page change show factor 2: 850 * 0.4 / 100 * 1000 = 3400 per part.
             float costPercentage = costFactor * 2;
-            float cost = ((float)costBase * costPercentage / 100) * 1000;
+            float cost = (costBase * costPercentage / 100) * 1000;
             int roundedValue = Mathf.RoundToInt(cost);
 
             bicyclePartsText[0].text = "1/20";
@@ -420,19 +414,18 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
     public void PreviousButtonAction()
     {
         // Clamped at 0 so moving back from the first page stays on the first bike.
-        int a = ssrScript._currentPage - 1;
-        if (a < 0)
+        int page = ssrScript._currentPage - 1;
+        if (page < 0)
         {
-            a = 0;
+            page = 0;
         }
 
-        string selCycle = allCycles[a];
-        string c = cycleNames[a];
-        neonCycleName.text = c;
+        string selCycle = allCycles[page];
+        neonCycleName.text = cycleNames[page];
 
-        string buyType = cyclePrices[a].Remove(1);
-        int aa = int.Parse(cyclePrices[a].Substring(1));
-        sellPriceTag.text = "" + aa;
+        string buyType = cyclePrices[page].Remove(1);
+        int buyPrice = int.Parse(cyclePrices[page].Substring(1));
+        sellPriceTag.text = "" + buyPrice;
 
         if (buyType == "c")
         {
@@ -452,15 +445,13 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
             neonStsAvailable.SetActive(true);
             neonStsUnavailable.SetActive(false);
 
-            string cycleid = selCycle;
-
-            int currentLvl = DataManager.control.cycles[cycleid][0];
+            int currentLvl = DataManager.control.cycles[selCycle][0];
             if (currentLvl < 20)
             {
                 bicyclePartsText[0].text = currentLvl + "/20";
 
                 float costPercentage = costFactor * (currentLvl + 1);
-                float cost = ((float)costBase * costPercentage / 100) * 1000;
+                float cost = (costBase * costPercentage / 100) * 1000;
                 int roundedValue = Mathf.RoundToInt(cost);
 
                 bicyclePartsCostText[0].text = "" + roundedValue;
@@ -471,13 +462,13 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
                 bicyclePartsText[0].text = "MAX";
             }
 
-            int currentLvl_chain = DataManager.control.cycles[cycleid][1];
+            int currentLvl_chain = DataManager.control.cycles[selCycle][1];
             if (currentLvl_chain < 20)
             {
                 bicyclePartsText[1].text = currentLvl_chain + "/20";
 
                 float costPercentage = costFactor * (currentLvl_chain + 1);
-                float cost = ((float)costBase * costPercentage / 100) * 1000;
+                float cost = (costBase * costPercentage / 100) * 1000;
                 int roundedValue = Mathf.RoundToInt(cost);
 
                 bicyclePartsCostText[1].text = "" + roundedValue;
@@ -488,13 +479,13 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
                 bicyclePartsText[1].text = "MAX";
             }
 
-            int currentLvl_break = DataManager.control.cycles[cycleid][2];
+            int currentLvl_break = DataManager.control.cycles[selCycle][2];
             if (currentLvl_break < 20)
             {
                 bicyclePartsText[2].text = currentLvl_break + "/20";
 
                 float costPercentage = costFactor * (currentLvl_break + 1);
-                float cost = ((float)costBase * costPercentage / 100) * 1000;
+                float cost = (costBase * costPercentage / 100) * 1000;
                 int roundedValue = Mathf.RoundToInt(cost);
 
                 bicyclePartsCostText[2].text = "" + roundedValue;
@@ -505,13 +496,13 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
                 bicyclePartsText[2].text = "MAX";
             }
 
-            int currentLvl_suspension = DataManager.control.cycles[cycleid][3];
+            int currentLvl_suspension = DataManager.control.cycles[selCycle][3];
             if (currentLvl_suspension < 20)
             {
                 bicyclePartsText[3].text = currentLvl_suspension + "/20";
 
                 float costPercentage = costFactor * (currentLvl_suspension + 1);
-                float cost = ((float)costBase * costPercentage / 100) * 1000;
+                float cost = (costBase * costPercentage / 100) * 1000;
                 int roundedValue = Mathf.RoundToInt(cost);
 
                 bicyclePartsCostText[3].text = "" + roundedValue;
@@ -530,7 +521,7 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
             neonStsUnavailable.SetActive(true);
 
             float costPercentage = costFactor * 2;
-            float cost = ((float)costBase * costPercentage / 100) * 1000;
+            float cost = (costBase * costPercentage / 100) * 1000;
             int roundedValue = Mathf.RoundToInt(cost);
 
             bicyclePartsText[0].text = "1/20";
@@ -573,21 +564,19 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
     /// </summary>
     public void UpgreadCyclePart(int partNum)
     {
-        int a = ssrScript._currentPage;
-        string selCycle = allCycles[a];
+        int page = ssrScript._currentPage;
+        string selCycle = allCycles[page];
 
         if (DataManager.control.cycleIds.Contains(selCycle))
         {
             panelLockedItem.SetActive(false);
 
-            string cycleid = selCycle;
-
-            int currentLvl = DataManager.control.cycles[cycleid][partNum];
+            int currentLvl = DataManager.control.cycles[selCycle][partNum];
 
             // The charge is the shown cost of the next level. For example, level 3 is charged
             // 850 * 0.8 / 100 * 1000 = 6800.
             float costPercentage = costFactor * (currentLvl + 1);
-            float cost = ((float)costBase * costPercentage / 100) * 1000;
+            float cost = (costBase * costPercentage / 100) * 1000;
             int roundedValue = Mathf.RoundToInt(cost);
 
             // The coin check comes before the cap check. A maxed part still needs enough coins to
@@ -600,7 +589,7 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
                     bicyclePartsText[partNum].text = currentLvl + "/20";
 
                     costPercentage = costFactor * (currentLvl + 1);
-                    cost = ((float)costBase * costPercentage / 100) * 1000;
+                    cost = (costBase * costPercentage / 100) * 1000;
                     int nextCost = Mathf.RoundToInt(cost);
 
                     bicyclePartsCostText[partNum].text = "" + nextCost;
@@ -631,7 +620,7 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
                 }
                 // The new level is written into the shared array and then saved. The save also
                 // runs when nothing changed.
-                DataManager.control.cycles[cycleid][partNum] = currentLvl;
+                DataManager.control.cycles[selCycle][partNum] = currentLvl;
                 DataManager.control.SaveBinaryData();
             }
             else
@@ -644,7 +633,7 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
             panelLockedItem.SetActive(true);
 
             float costPercentage = costFactor * 2;
-            float cost = ((float)costBase * costPercentage / 100) * 1000;
+            float cost = (costBase * costPercentage / 100) * 1000;
             int roundedValue = Mathf.RoundToInt(cost);
 
             bicyclePartsText[partNum].text = "1/20";
@@ -658,11 +647,11 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
     /// </summary>
     public void OnNewCyclePurchase()
     {
-        int a = ssrScript._currentPage;
-        string selCycle = allCycles[a];
+        int page = ssrScript._currentPage;
+        string selCycle = allCycles[page];
 
-        string buyType = cyclePrices[a].Remove(1);
-        int buyPrice = int.Parse(cyclePrices[a].Substring(1));
+        string buyType = cyclePrices[page].Remove(1);
+        int buyPrice = int.Parse(cyclePrices[page].Substring(1));
 
         if (buyType == "g")
         {
@@ -728,15 +717,13 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
         // The gem check happens before the bike lookup. The cycles lookup assumes the current bike
         // is owned.
         if (amount <= DataManager.control.gems) {
-            int a = ssrScript._currentPage;
-            string selCycle = allCycles[a];
+            int page = ssrScript._currentPage;
+            string selCycle = allCycles[page];
 
-            string cycleid = selCycle;
-
-            int currentLvl_weels = DataManager.control.cycles[cycleid][0];
-            int currentLvl_chain = DataManager.control.cycles[cycleid][1];
-            int currentLvl_break = DataManager.control.cycles[cycleid][2];
-            int currentLvl_suspension = DataManager.control.cycles[cycleid][3];
+            int currentLvl_weels = DataManager.control.cycles[selCycle][0];
+            int currentLvl_chain = DataManager.control.cycles[selCycle][1];
+            int currentLvl_break = DataManager.control.cycles[selCycle][2];
+            int currentLvl_suspension = DataManager.control.cycles[selCycle][3];
 
             // Upgrade all applies only when every part is below 20. If any single part is maxed,
             // nothing is charged or changed.
@@ -747,7 +734,7 @@ public class GarageManager : MonoBehaviour, MPGarageListener{
                 {
                     // All four parts jump straight to the cap of 20, whatever their earlier levels
                     // were.
-                    DataManager.control.cycles[cycleid][i] = 20;
+                    DataManager.control.cycles[selCycle][i] = 20;
                     bicyclePartsText[i].text = "MAX";
                     bicyclePartsCostText[i].text = "Completed";
                 }
