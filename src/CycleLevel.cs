@@ -84,31 +84,31 @@ public class CycleLevel : MonoBehaviour
         // cycles[id] holds four 1-based part levels, and subtracting one turns each into a list
         // index, so a stored level of 0 gives index -1. Slot 0 picks material, torque and
         // strength. Slot 1 picks speed and gear, slot 2 brake, and slot 3 flip.
-        int matMaxId = DataManager.control.cycles[this.cycleId][0] - 1;
+        int wheelKey = DataManager.control.cycles[this.cycleId][0] - 1;
 
-        wheelMaterial = CyclePartData.instance.allPhysicsMaterials[matMaxId];
+        wheelMaterial = CyclePartData.instance.allPhysicsMaterials[wheelKey];
 
         // Rank bonus: rank 3 adds 6 to torque and max speed, and 3 to brake force.
-        torque = CyclePartData.instance.allTorque[matMaxId] + rank * 2;
+        torque = CyclePartData.instance.allTorque[wheelKey] + rank * 2;
 
-        strengthPoint = CyclePartData.instance.allStrengthPoint[matMaxId];
-
-
-        int matSPdKey = DataManager.control.cycles[this.cycleId][1] - 1;
-
-        maxSpeed = CyclePartData.instance.allMaxSpeed[matSPdKey] + (rank * 2);
-
-        maxGear = CyclePartData.instance.allMaxGear[matSPdKey];
+        strengthPoint = CyclePartData.instance.allStrengthPoint[wheelKey];
 
 
-        int matGearKey = DataManager.control.cycles[this.cycleId][2] - 1;
+        int chainKey = DataManager.control.cycles[this.cycleId][1] - 1;
 
-        breakForce = CyclePartData.instance.allBreakFroce[matGearKey] + (rank * 1);
+        maxSpeed = CyclePartData.instance.allMaxSpeed[chainKey] + (rank * 2);
+
+        maxGear = CyclePartData.instance.allMaxGear[chainKey];
 
 
-        int matBreakKey = DataManager.control.cycles[this.cycleId][3] - 1;
+        int breakKey = DataManager.control.cycles[this.cycleId][2] - 1;
+
+        breakForce = CyclePartData.instance.allBreakFroce[breakKey] + (rank * 1);
 
 
-        flipingFactor = CyclePartData.instance.allFlipingFactor[matBreakKey];
+        int suspensionKey = DataManager.control.cycles[this.cycleId][3] - 1;
+
+
+        flipingFactor = CyclePartData.instance.allFlipingFactor[suspensionKey];
     }
 }
