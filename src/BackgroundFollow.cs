@@ -41,7 +41,7 @@ public class BackgroundFollow : MonoBehaviour
             // Same viewport offset as CameraFollow, but delta.y is dropped, so the height stays at
             // -3 and only x and z follow. At 60 fps with smooth 5, about 8% of the gap closes per
             // frame.
-            transform.position = Vector3.Lerp(transform.position, destination, Time.deltaTime * smooth) + new Vector3(0, 0, 0);
+            transform.position = Vector3.Lerp(transform.position, destination, Time.deltaTime * smooth);
 		}
 	}
 }

@@ -42,11 +42,11 @@ public class CameraFollow : MonoBehaviour
 
             //destination for camera
             //Set with better smoothnes, othere wise camera moment is jerky
-            Vector3 destination = new Vector3(transform.position.x, transform.position.y, transform.position.z)   + new Vector3(delta.x, delta.y, delta.z);
+            Vector3 destination = transform.position + delta;
             // delta is the world shift that would put the player at the chosen viewport fraction,
             // such as 0.1 across and 0.5 up, added to the camera's own position. At
             // 60 fps with smooth 5 the camera closes about 8% of the gap per frame.
-            transform.position = Vector3.Lerp(transform.position, destination, Time.deltaTime * smooth) + new Vector3(0, 0, 0);
+            transform.position = Vector3.Lerp(transform.position, destination, Time.deltaTime * smooth);
 		}
 	}
 }
