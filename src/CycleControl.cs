@@ -549,8 +549,8 @@ public class CycleControl : MonoBehaviour
     {
         // jointSpeed is signed, so the value is divided by 10 and then made absolute. A speed of
         // -420 reads 42, and reversing counts as speed.
-        int CS = Mathf.RoundToInt(wheelJointBack.jointSpeed / 10);
-        return Mathf.Abs(CS);
+        int speed = Mathf.RoundToInt(wheelJointBack.jointSpeed / 10);
+        return Mathf.Abs(speed);
     }
 
 	//axel on 
@@ -581,8 +581,8 @@ public class CycleControl : MonoBehaviour
     public void SetGravityScale(float amount)
     {
         // Only the two wheel bodies get the new gravity scale.
-        GameObject fw = transform.gameObject.transform.FindChild("Wheels").FindChild("Front").gameObject;
-        GameObject bw = transform.gameObject.transform.FindChild("Wheels").FindChild("Back").gameObject;
+        GameObject fw = transform.FindChild("Wheels").FindChild("Front").gameObject;
+        GameObject bw = transform.FindChild("Wheels").FindChild("Back").gameObject;
 
         fw.GetComponent<Rigidbody2D>().gravityScale = amount;
         bw.GetComponent<Rigidbody2D>().gravityScale = amount;

@@ -53,8 +53,6 @@ public class GameManager : MonoBehaviour
 		string playerCycleChoose = PlayerPrefs.GetString("playerChoosedCycle", "C1");
 		PlayerSetup("1", playerCycleChoose);
 
-		GameObject panelJoystickLeft = GameObject.Find("UI_Game/Canvas_Joystick");
-
 		panelOutOfStamina = GameObject.Find("UI_Game/Canvas_PopUpDialog/Panel_Out_Of_Stamina");
 
 		if(AudioManager.instans)
@@ -105,14 +103,14 @@ public class GameManager : MonoBehaviour
 	{
 		player = GameObject.FindGameObjectWithTag("Player");
 
-		GameObject charecterPrefab = (GameObject)Resources.Load("Prefabs/Cycles/Cycle_" + cycleId, typeof(GameObject));
+		GameObject cyclePrefab = (GameObject)Resources.Load("Prefabs/Cycles/Cycle_" + cycleId, typeof(GameObject));
 
 		string playerName = DataManager.control.playerName;
 
 		// With no object tagged Player, isPlayerReady stays false and StartRace never fires.
 		if(player)
 		{
-			GameObject playerCycle = Instantiate(charecterPrefab) as GameObject;
+			GameObject playerCycle = Instantiate(cyclePrefab) as GameObject;
 			playerCycle.transform.parent = player.transform;
 
 			HingeJoint2D joint = player.GetComponent<HingeJoint2D>();
@@ -236,8 +234,8 @@ public class GameManager : MonoBehaviour
 		cycleScript.canRideable = true;
 		playerScript.playerStamina = 100f;
 
-		Transform playerTransform = playerScript.gameObject.transform;
-		Transform cycleTransform = cycleScript.gameObject.transform.Find("Body");
+		Transform playerTransform = playerScript.transform;
+		Transform cycleTransform = cycleScript.transform.Find("Body");
 
 		if(cycleTransform)
 		{
